@@ -15,10 +15,12 @@ namespace CrashSDKTestM
 
         [DllImport("CrashSDK.dll")]
         static extern bool InitSDK(DumpCallback callback);
+
+        static DumpCallback callback = OnDump;
         
         static void Main(string[] args)
         {
-            InitSDK(OnDump);
+            InitSDK(callback);
 
             // a is a variable so the division compiles and throws DivideByZeroException at run
             // time; a constant zero divisor would be a compile error.
